@@ -1,0 +1,88 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+
+namespace Tormevo.DataGridGost
+{
+	public delegate void KeyValuePairKeyChanged(string keystr);
+
+	[
+	ToolboxItem(false),
+	DesignTimeVisible(false),
+
+	]
+	public class KeyValuePair : System.ComponentModel.Component
+	{
+		private string _Key;
+		private KeyValuePairKeyChanged keyChanged;
+		public event KeyValuePairKeyChanged KeyChanged
+		{ 
+			add  { keyChanged =(KeyValuePairKeyChanged)Delegate.Combine(keyChanged, value); } 
+			remove { keyChanged =(KeyValuePairKeyChanged)Delegate.Remove(keyChanged, value); } 
+		}
+		public void OnKeyChanged()
+		{
+			if(keyChanged!=null)
+			{
+				keyChanged(_Key);
+			}
+		}
+
+		
+		public string Key
+		{
+			get
+			{
+				return _Key;
+			}
+			set
+			{
+				_Key = value;
+				OnKeyChanged();
+			}
+		}
+
+		private string _Value;
+		public string Value
+		{
+			get
+			{
+				return _Value;
+			}
+			set
+			{
+				_Value = value;
+			}
+		}
+		public KeyValuePair(string key,string val)
+		{
+			_Key = key;
+			_Value = val;
+		}
+		public KeyValuePair()
+		{
+			// 该调用是 Windows.Forms 组件设计器所必需的。
+			InitializeComponent();
+		}
+		public KeyValuePair(System.ComponentModel.IContainer container)
+		{
+			///
+			/// 必须将此项添加到容器中才能使用。
+			///
+			container.Add(this);
+
+			// 该调用是 Windows.Forms 组件设计器所必需的。
+			InitializeComponent();
+		}
+
+		#region 组件设计器生成的代码
+		private System.ComponentModel.Container components = null;
+
+		private void InitializeComponent()
+		{
+			components = new System.ComponentModel.Container();
+		}
+		#endregion
+
+	}
+}

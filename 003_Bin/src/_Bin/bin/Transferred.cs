@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Tormevo.DataGridColumnGost;
+using Tormevo.DataGridGost;
 
 namespace Tormevo.DataGridSearchGost
 {

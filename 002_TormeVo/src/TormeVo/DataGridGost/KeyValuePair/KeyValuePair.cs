@@ -9,7 +9,7 @@ namespace Tormevo.DataGridGost
 	[
 	ToolboxItem(false),
 	DesignTimeVisible(false),
-
+	TypeConverter(typeof(KeyValuePairConverter))
 	]
 	public class KeyValuePair : System.ComponentModel.Component
 	{

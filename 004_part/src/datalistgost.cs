@@ -1640,7 +1640,7 @@ namespace Tormevo.DataListGost
 				}
 				else
 				{
-				if (dr[mPrimaryColumnIndex].ToString() == KeyIdValue)
+				if (dr[0].ToString() == KeyIdValue)
 				{
 					_CurrentDataGrid.CurrentRowIndex = i;
 					break;
@@ -1769,7 +1769,7 @@ namespace Tormevo.DataListGost
 			{
 				if (_ShowCheckBox == true)
 				{
-					if (dr[1].ToString() == keyValue)
+					if (dr[0].ToString() == keyValue)
 					{
 						return true;
 					}

@@ -1187,7 +1187,7 @@ namespace Tormevo.DataListGost
 				}
 				if (rowsAl.Count > 0)
 				{
-					return (DataRow[])rowsAl.ToArray(Type.GetType("System.Data.DataRow"));
+					return (DataRow[])rowsAl.ToArray(typeof(DataRow));
 				}
 				return null;
 			}

@@ -88,16 +88,11 @@ namespace Tormevo.Tests
 		}
 
 		/// <summary>
-		/// Clicks a context menu item and waits for the asynchronous selection to end
+		/// Clicks a context menu item
 		/// </summary>
 		private static void Choose(DataListControl list, int menuIndex)
 		{
 			list.CurrentDataGrid.ContextMenu.MenuItems[menuIndex].PerformClick();
-			for (int i = 0; i < 500 && !list.CurrentDataGrid.Enabled; i++)
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
 		}
 
 		private static void PressToolBar(DataListControl list, int buttonIndex)
@@ -176,8 +171,11 @@ namespace Tormevo.Tests
 		{
 			DataListControl list = Bind(delegate(DataListControl l) { l.ShowCheckBox = true; });
 			Click(list, 0, MouseButtons.Left);
+			int changedOn = 0;
+			_Items.ColumnChanged += delegate { changedOn = Thread.CurrentThread.ManagedThreadId; };
 			Choose(list, 1);
 			Assert.True(list.CurrentDataGrid.Enabled);
+			Assert.Equal(Thread.CurrentThread.ManagedThreadId, changedOn);
 			Assert.Equal(new string[] { "8", "9" }, list.GetSelectedKeyIDs());
 			Choose(list, 0);
 			Assert.Equal(new string[] { "7", "8", "9" }, list.GetSelectedKeyIDs());

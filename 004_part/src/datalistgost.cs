@@ -873,17 +873,24 @@ namespace Tormevo.DataListGost
 				MessageBox.Show("没有任何可选取的数据！", "提示", MessageBoxButtons.OK,MessageBoxIcon.Error);  
 				return;
 			}      
+            try
+            {
             switch (Type)
             {
                 case ("All"):
-                    new MethodInvoker(this.CheckBoxSelectAll).BeginInvoke( new AsyncCallback ( CallBack ),null ) ;
+                    this.CheckBoxSelectAll();
                     break;
                 case ("Other"):
-                    new MethodInvoker(this.CheckBoxSeletcNot).BeginInvoke(new AsyncCallback(CallBack), null) ;
+                    this.CheckBoxSeletcNot();
                     break;
                 case ("Not"):
-                    new MethodInvoker(this.CheckBoxSelectNone).BeginInvoke ( new AsyncCallback(CallBack) ,null) ;
+                    this.CheckBoxSelectNone();
                     break;
+            }
+            }
+            finally
+            {
+                UpdateUI();
             }
         }
 

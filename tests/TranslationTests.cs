@@ -28,6 +28,7 @@ namespace Tormevo.Tests
 		public void KeyValuePairCollectionGetValueComparesTrimmedKeys()
 		{
 			KeyValuePairCollection pairs = new KeyValuePairCollection();
+			pairs.Add(new KeyValuePair());
 			pairs.Add(new KeyValuePair(" A ", "Alpha"));
 			Assert.Equal("Alpha", pairs.GetValue("A"));
 			Assert.Null(pairs.GetValue("B"));
@@ -52,7 +53,7 @@ namespace Tormevo.Tests
 			KeyValuePairCollectionEditor editor = new KeyValuePairCollectionEditor(typeof(KeyValuePairCollection));
 			KeyValuePair alpha = new KeyValuePair("A", "Alpha");
 			KeyValuePair beta = new KeyValuePair("B", "Beta");
-			DataListControlTests.Call(editor, "SetItems", new KeyValuePairCollection(), new object[] { alpha, beta });
+			DataListControlTests.Call(editor, "SetItems", new KeyValuePairCollection(), new object[] { alpha, beta, new KeyValuePair() });
 			beta.Key = "C";
 			Assert.Throws<ArgumentException>(() => beta.Key = " A");
 		}

@@ -68,7 +68,7 @@ namespace Tormevo.DataGridGost
 			for(int i=0;i<List.Count;i++)
 			{
 				KeyValuePair kvp = List[i] as KeyValuePair;
-				if(kvp.Key.Trim().Equals(key.Trim()))
+				if(kvp.Key!=null&&kvp.Key.Trim().Equals(key.Trim()))
 				{
 					return kvp.Value;
 				}

@@ -44,7 +44,7 @@ namespace Tormevo.DataGridGost
 			{
 				for(int j=i+1;j<currentKvps.Length;j++)
 				{
-					if(currentKvps[i].Key.Trim()==currentKvps[j].Key.Trim())
+					if(currentKvps[i].Key!=null&&currentKvps[j].Key!=null&&currentKvps[i].Key.Trim()==currentKvps[j].Key.Trim())
 					{
 						throw(new ArgumentException(currentKvps[i].Key+"已存在"));
 					}

@@ -895,15 +895,6 @@ namespace Tormevo.DataListGost
         }
 
 		/// <summary>
-		/// 异步回调方法
-		/// </summary>
-		/// <param name="ar"></param>
-		private void CallBack ( IAsyncResult ar )
-		{
-			Invoke (new MethodInvoker ( this.UpdateUI)) ;
-		}
-
-		/// <summary>
 		/// 更新界面
 		/// </summary>
 		private void UpdateUI()

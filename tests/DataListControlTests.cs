@@ -95,6 +95,33 @@ namespace Tormevo.Tests
 			list.CurrentDataGrid.ContextMenu.MenuItems[menuIndex].PerformClick();
 		}
 
+		/// <summary>
+		/// Runs the action, closes the message box that it shows and returns the box's caption
+		/// </summary>
+		private static string CloseMessageBox(MethodInvoker action)
+		{
+			string caption = null;
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+			{
+				timer.Interval = 50;
+				timer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms)
+					{
+						if (form.Modal)
+						{
+							caption = form.Text;
+							form.Close();
+							break;
+						}
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return caption;
+		}
+
 		private static void PressToolBar(DataListControl list, int buttonIndex)
 		{
 			ToolBar toolBar = (ToolBar)list.Controls["toolBar1"];
@@ -181,6 +208,13 @@ namespace Tormevo.Tests
 			Assert.Equal(new string[] { "7", "8", "9" }, list.GetSelectedKeyIDs());
 			Choose(list, 2);
 			Assert.Null(list.GetSelectedKeyIDs());
+			DataListControl unbound = new DataListControl();
+			unbound.TableStyle = new DataGridTableStyle();
+			unbound.Initialize();
+			_Form.Controls.Add(unbound);
+			unbound.CurrentDataSet = _Items.DataSet;
+			Assert.Equal("提示", CloseMessageBox(delegate { Choose(unbound, 0); }));
+			Assert.True(unbound.CurrentDataGrid.Enabled);
 		}
 
 		[Fact]

@@ -871,6 +871,7 @@ namespace Tormevo.DataListGost
 			if (_CurrentDataGrid.DataSource == null && _CurrentDataSet != null)
 			{
 				MessageBox.Show("没有任何可选取的数据！", "提示", MessageBoxButtons.OK,MessageBoxIcon.Error);  
+				UpdateUI();
 				return;
 			}      
             try

@@ -725,7 +725,7 @@ namespace Tormevo.DataListGost
 			SetPrimaryColumnIndex();
 			SetToolBar();
 			InitializePagination();
-			RegeionColorEvent();
+			RegisterColorEvent();
 			SetContextMenu();
 		}
 		#region 设置主键的列
@@ -786,7 +786,7 @@ namespace Tormevo.DataListGost
 				}
 				SetPaginationVisible(_Pagination);
 			}
-			SetSelecdtVisible(_ShowCheckBox);
+			SetSelectVisible(_ShowCheckBox);
 
 		}
 		#region 设置分页工具的可见性
@@ -804,7 +804,7 @@ namespace Tormevo.DataListGost
 		}
 		#endregion
 		#region 设置选择工具的可见性
-		private void SetSelecdtVisible(bool bol)
+		private void SetSelectVisible(bool bol)
 		{
 			tbb1.Visible = bol;
 			tbbSelectAll.Visible = bol;
@@ -882,7 +882,7 @@ namespace Tormevo.DataListGost
                     this.CheckBoxSelectAll();
                     break;
                 case ("Other"):
-                    this.CheckBoxSeletcNot();
+                    this.CheckBoxSelectInvert();
                     break;
                 case ("Not"):
                     this.CheckBoxSelectNone();
@@ -919,13 +919,13 @@ namespace Tormevo.DataListGost
 		/// <summary>
 		/// 反选
 		/// </summary>
-		private void CheckBoxSeletcNot()
+		private void CheckBoxSelectInvert()
 		{
 			ShowMsg = true;  
             int j = 0;
 			for (int i = 0; i < mCurrentDataView.Count; i++)
 			{
-                if (CheckSavedNum(mCurrentDataView[i].Row))
+                if (CheckCheckBoxWhere(mCurrentDataView[i].Row))
                 {
                     mCurrentDataView[i].Row["TormevoChoose_2006"] = !bool.Parse(mCurrentDataView[i]["TormevoChoose_2006"].ToString());
                 }
@@ -951,7 +951,7 @@ namespace Tormevo.DataListGost
             int j = 0;
 			for (int i = 0; i < mCurrentDataView.Count; i++)
 			{
-                if (CheckSavedNum(mCurrentDataView[i].Row))
+                if (CheckCheckBoxWhere(mCurrentDataView[i].Row))
                 {
                     mCurrentDataView[i].Row["TormevoChoose_2006"] = true;
                 }
@@ -1503,7 +1503,7 @@ namespace Tormevo.DataListGost
             DataGrid.HitTestInfo CellClick = _CurrentDataGrid.HitTest(mouseLocator);
             if (CellClick.Type == DataGrid.HitTestType.Cell)
             {
-                if (_ShowCheckBox == true && CheckSavedNum(CellClick) == true)
+                if (_ShowCheckBox == true && CheckCheckBoxWhere(CellClick) == true)
                 {
                     try
                     {
@@ -1687,7 +1687,7 @@ namespace Tormevo.DataListGost
 		#endregion
 
 		#region 检查是否选择的记录
-		private bool CheckdgModeSelect()
+		private bool CheckRowSelected()
 		{
 			if (_CurrentDataGrid.CurrentRowIndex < 0)
 			{
@@ -1831,7 +1831,7 @@ namespace Tormevo.DataListGost
 		}
 		#endregion
 		#region 检查自定义行颜色的条件
-		private void RegeionColorEvent()
+		private void RegisterColorEvent()
 		{
 			if (_CurrentDataGrid != null)
 			{
@@ -1876,14 +1876,14 @@ namespace Tormevo.DataListGost
         /// </summary>
         /// <param name="CellClick"></param>
         /// <returns></returns>
-        private bool CheckSavedNum(DataGrid.HitTestInfo CellClick)
+        private bool CheckCheckBoxWhere(DataGrid.HitTestInfo CellClick)
         {
             if (_ShowCheckBox == true && _CheckBoxWhere != null && _CheckBoxWhere != "")
             {
                 _CurrentDataGrid.Select(CellClick.Row);
                 int rowIndex = _CurrentDataGrid.CurrentRowIndex;
                 DataRow dr = mCurrentDataView[rowIndex].Row;
-                return CheckSavedNum(dr);
+                return CheckCheckBoxWhere(dr);
             }
             return true;
         }
@@ -1892,7 +1892,7 @@ namespace Tormevo.DataListGost
         /// </summary>
         /// <param name="dr"></param>
         /// <returns></returns>
-        private bool CheckSavedNum(DataRow dr)
+        private bool CheckCheckBoxWhere(DataRow dr)
         {
             if (_ShowCheckBox == true)
             {
@@ -1913,21 +1913,21 @@ namespace Tormevo.DataListGost
             return true;
         }
         /// <summary>
-        /// 判断str是否符合bolTypeTable里的条件，如果符合则返回True
+        /// 判断dr是否符合str里的条件，如果符合则返回True
         /// </summary>
         private bool GetBoolByWhere(string str, DataRow dr)
         {
-            ArrayList ArryEx = StrToBoolExpression.ConvertExpression(str);
-            for (int i = 0; i < ArryEx.Count; i++)
+            ArrayList postfix = StrToBoolExpression.ConvertExpression(str);
+            for (int i = 0; i < postfix.Count; i++)
             {
-                if ((i < ArryEx.Count - 1) && !IsOperator(ArryEx[i].ToString()) && ((ArryEx[i + 1].ToString() != "!") && (ArryEx[i + 1].ToString() != "&&") && (ArryEx[i + 1].ToString() != "||")))
+                if ((i < postfix.Count - 1) && !IsOperator(postfix[i].ToString()) && ((postfix[i + 1].ToString() != "!") && (postfix[i + 1].ToString() != "&&") && (postfix[i + 1].ToString() != "||")))
                 {
-                    ArryEx[i] = dr[ArryEx[i].ToString()].ToString();
+                    postfix[i] = dr[postfix[i].ToString()].ToString();
                 }
             }
             try
             {
-                return bool.Parse(StrToBoolExpression.ComputePostfix(ArryEx).ToString());
+                return bool.Parse(StrToBoolExpression.ComputePostfix(postfix).ToString());
             }
             catch
             {

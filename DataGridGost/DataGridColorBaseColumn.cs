@@ -1,16 +1,10 @@
-using System;
 using System.Windows.Forms;
 
 namespace Tormevo.DataGridGost
 {
 	public class DataGridColorBaseColumn:DataGridTextBoxColumn
 	{
-		private CellColorEventHandler checkColorEvent;
-		public event CellColorEventHandler CheckCellColor
-		{ 
-			add  { checkColorEvent =(CellColorEventHandler)Delegate.Combine(checkColorEvent, value); } 
-			remove { checkColorEvent =(CellColorEventHandler)Delegate.Remove(checkColorEvent, value); } 
-		}
+		public event CellColorEventHandler CheckCellColor;
 		protected DataGridCellColorEventArgs e;
 		public DataGridColorBaseColumn():base()
 		{
@@ -18,10 +12,10 @@ namespace Tormevo.DataGridGost
 		protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, System.Windows.Forms.CurrencyManager source, int rowNum, System.Drawing.Brush backBrush, System.Drawing.Brush foreBrush, bool alignToRight)
 		{
 			
-			if(checkColorEvent!=null)
+			if(CheckCellColor!=null)
 			{
 				e = new DataGridCellColorEventArgs(rowNum,System.Drawing.Color.White);
-				checkColorEvent(this,ref e);
+				CheckCellColor(this,ref e);
 				if(e.BackColor!=System.Drawing.Color.White)
 				{
 					backBrush = new System.Drawing.SolidBrush(e.BackColor);

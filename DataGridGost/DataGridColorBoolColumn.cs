@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -6,23 +5,17 @@ namespace Tormevo.DataGridGost
 {
 	public class DataGridColorBoolColumn:System.Windows.Forms.DataGridBoolColumn
 	{
-		private CellColorEventHandler checkColorEvent;
-
 		public DataGridColorBoolColumn():base()
 		{
 		}
-		public event CellColorEventHandler CheckCellColor
-		{ 
-			add  { checkColorEvent =(CellColorEventHandler)Delegate.Combine(checkColorEvent, value); } 
-			remove { checkColorEvent =(CellColorEventHandler)Delegate.Remove(checkColorEvent, value); } 
-		}
+		public event CellColorEventHandler CheckCellColor;
 		
 		protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, System.Windows.Forms.CurrencyManager source, int rowNum, System.Drawing.Brush backBrush, System.Drawing.Brush foreBrush, bool alignToRight)
 		{
-			if(checkColorEvent!=null)
+			if(CheckCellColor!=null)
 			{
 				DataGridCellColorEventArgs e = new DataGridCellColorEventArgs(rowNum,Color.White);
-				checkColorEvent(this,ref e);
+				CheckCellColor(this,ref e);
 				if(e.BackColor!=Color.White)
 				{
 					backBrush = new SolidBrush(e.BackColor);

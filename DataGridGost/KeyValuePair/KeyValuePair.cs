@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 
@@ -14,17 +13,12 @@ namespace Tormevo.DataGridGost
 	public class KeyValuePair : System.ComponentModel.Component
 	{
 		private string _Key;
-		private KeyValuePairKeyChanged keyChanged;
-		public event KeyValuePairKeyChanged KeyChanged
-		{ 
-			add  { keyChanged =(KeyValuePairKeyChanged)Delegate.Combine(keyChanged, value); } 
-			remove { keyChanged =(KeyValuePairKeyChanged)Delegate.Remove(keyChanged, value); } 
-		}
+		public event KeyValuePairKeyChanged KeyChanged;
 		public void OnKeyChanged()
 		{
-			if(keyChanged!=null)
+			if(KeyChanged!=null)
 			{
-				keyChanged(_Key);
+				KeyChanged(_Key);
 			}
 		}
 

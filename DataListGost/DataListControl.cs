@@ -578,7 +578,7 @@ namespace Tormevo.DataListGost
 			{
 				_RowFilterWhere = value;
 				mCurrentDataView.RowFilter = _RowFilterWhere;
-				SerNumPaint();
+				RefreshSerNum();
 			}
 		}	
 	
@@ -698,7 +698,7 @@ namespace Tormevo.DataListGost
 			{
 				EventPaginationArgs ex = new EventPaginationArgs(pagesize, currentpageindex, sumcount, sumpage, isfirst, islast);
 				PaginationEvent(this, ex);
-				SerNumPaint();
+				RefreshSerNum();
 			}
 		}
 		#endregion
@@ -721,7 +721,7 @@ namespace Tormevo.DataListGost
 				AddSerNumColumn();
 			}
 			BindGrid();
-			SerNumPaint();
+			RefreshSerNum();
 			SetPrimaryColumnIndex();
 			SetToolBar();
 			InitializePagination();
@@ -1334,7 +1334,7 @@ namespace Tormevo.DataListGost
 		{
 			CheckIsFirst();
 			CheckIsLast();
-			SetPaginationControlVisible();
+			SetPaginationControlEnabled();
 			SetLabPage();
 		}
 		/// <summary>
@@ -1368,7 +1368,7 @@ namespace Tormevo.DataListGost
 		/// <summary>
 		/// 将按钮设置为可用
 		/// </summary>
-		private void SetPaginationControlVisible()
+		private void SetPaginationControlEnabled()
 		{
 			if (mIsFirst && mSumPage == 1)
 			{
@@ -1449,7 +1449,7 @@ namespace Tormevo.DataListGost
 			if (rowFilterWhere != null && rowFilterWhere != "")
 			{
 				mCurrentDataView.RowFilter = rowFilterWhere;
-				SerNumPaint();
+				RefreshSerNum();
 			}
 		}
 		#endregion
@@ -1810,7 +1810,7 @@ namespace Tormevo.DataListGost
 		/// <summary>
 		/// 刷新序号列
 		/// </summary>
-		private void SerNumPaint()
+		private void RefreshSerNum()
 		{
 			if (_CurrentDataGrid.DataSource != null && _ShowSerNum == true)
 			{

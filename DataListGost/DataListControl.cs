@@ -784,7 +784,7 @@ namespace Tormevo.DataListGost
 					toolBar1.Visible = false;
 					SetPaginationVisible(false);
 				}
-				SetPaginationVisible(_Pagination);
+				SetPaginationVisible(_Pagination && _CurrentDataSet.Tables[0].Rows.Count > 0);
 			}
 			SetSelectVisible(_ShowCheckBox);
 
@@ -1526,7 +1526,7 @@ namespace Tormevo.DataListGost
                 }
                 else
                 {
-                    ShowMsg = true;
+                    ShowMsg = _ShowCheckBox == false || e.Button != MouseButtons.Left;
                     try
                     {
                         if (e.Button == MouseButtons.Right)

@@ -182,10 +182,15 @@ namespace Tormevo.DataListGost
 				return bool.Parse(left) | bool.Parse(right);
 			}
 			double leftNum, rightNum;
+			bool leftBool, rightBool;
 			int compare;
 			if (double.TryParse(left, NumberStyles.Float, CultureInfo.InvariantCulture, out leftNum) && double.TryParse(right, NumberStyles.Float, CultureInfo.InvariantCulture, out rightNum))
 			{
 				compare = leftNum.CompareTo(rightNum);
+			}
+			else if (bool.TryParse(left, out leftBool) && bool.TryParse(right, out rightBool))
+			{
+				compare = leftBool.CompareTo(rightBool);
 			}
 			else
 			{

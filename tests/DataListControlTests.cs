@@ -221,7 +221,7 @@ namespace Tormevo.Tests
 		public void CheckBoxWhereKeepsAClickFromCheckingAFailingRow()
 		{
 			DataListControl list = Bind(delegate(DataListControl l) { l.ShowCheckBox = true; l.CheckBoxWhere = "Qty > Limit"; });
-			Click(list, 1, MouseButtons.Left);
+			Assert.Equal(string.Empty, CloseMessageBox(delegate { Click(list, 1, MouseButtons.Left); }));
 			Click(list, 2, MouseButtons.Left);
 			Assert.Equal(new string[] { "9" }, list.GetSelectedKeyIDs());
 		}
@@ -259,6 +259,9 @@ namespace Tormevo.Tests
 			Assert.True(page.IsFirst);
 			Assert.False(toolBar.Buttons[6].Enabled);
 			Assert.True(toolBar.Buttons[7].Enabled);
+			DataListControl empty = Bind(delegate(DataListControl l) { l.Pagination = true; _Items.Rows.Clear(); });
+			Assert.False(empty.Controls["labPage"].Visible);
+			Assert.False(empty.CurrentDataGrid.ContextMenu.MenuItems[4].Visible);
 		}
 
 		[Theory]

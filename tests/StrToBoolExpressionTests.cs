@@ -26,6 +26,7 @@ namespace Tormevo.Tests
 		[InlineData("(True || True) && False", false)]
 		[InlineData("! False && False", false)]
 		[InlineData("! True < False", false)]
+		[InlineData("(10 > 9) == true", true)]
 		public void ComputePostfixEvaluatesByTheRules(string expression, bool expected)
 		{
 			Assert.Equal(expected, StrToBoolExpression.ComputePostfix(StrToBoolExpression.ConvertExpression(expression)));

@@ -12,17 +12,22 @@ namespace Tormevo.DataGridGost
 		
 		protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, System.Windows.Forms.CurrencyManager source, int rowNum, System.Drawing.Brush backBrush, System.Drawing.Brush foreBrush, bool alignToRight)
 		{
+			Brush colorBrush = null;
 			if(CheckCellColor!=null)
 			{
 				DataGridCellColorEventArgs e = new DataGridCellColorEventArgs(rowNum,Color.White);
 				CheckCellColor(this,ref e);
 				if(e.BackColor!=Color.White)
 				{
-					backBrush = new SolidBrush(e.BackColor);
+					backBrush = colorBrush = new SolidBrush(e.BackColor);
 				}
 
 			}
 			base.Paint(g,bounds,source,rowNum,backBrush,foreBrush,alignToRight);
+			if(colorBrush!=null)
+			{
+				colorBrush.Dispose();
+			}
 		}
 
 		protected override object GetColumnValueAtRow(CurrencyManager source, int rowNum)

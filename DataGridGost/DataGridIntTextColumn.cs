@@ -29,7 +29,7 @@ namespace Tormevo.DataGridGost
 			if(obj.GetType()==typeof(int))
 			{
 				int index = (int)obj;
-				if(index>=0)
+				if(IntTextList!=null&&index>=0&&index<IntTextList.Length)
 				{
 					ret = IntTextList[index];
 				}

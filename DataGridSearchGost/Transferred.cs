@@ -44,7 +44,7 @@ namespace Tormevo.DataGridSearchGost
         private static object GetDataGridIntText(DataGridIntTextColumn intCol, string intText)
         {
             object re = new object();
-            for (int i = 0; i < intCol.IntTextList.Length; i++)
+            for (int i = 0; intCol.IntTextList != null && i < intCol.IntTextList.Length; i++)
             {
                 if (intCol.IntTextList[i] == intText)
                 {

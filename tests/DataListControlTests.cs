@@ -353,16 +353,20 @@ namespace Tormevo.Tests
 			paid.MappingName = "Paid";
 			paid.TrueValue = "Yes";
 			paid.FalseValue = "No";
+			DataGridIntTextColumn beyond = new DataGridIntTextColumn();
+			beyond.MappingName = "Limit";
+			beyond.IntTextList = new string[] { "none" };
 			joined.CheckCellColor += delegate(object sender, ref DataGridCellColorEventArgs e) { if (e.Row == 1) { e.BackColor = Color.Blue; } };
 			DataListControl list = Bind(delegate(DataListControl l)
 			{
 				l.TableStyle = new DataGridTableStyle();
-				l.TableStyle.GridColumnStyles.AddRange(new DataGridColumnStyle[] { joined, level, code, paid });
+				l.TableStyle.GridColumnStyles.AddRange(new DataGridColumnStyle[] { joined, level, code, paid, beyond });
 			});
 			Assert.Equal(new string[] { "7-Seven", "8-Eight", "9-Nine" }, Column(list, 0));
 			Assert.Equal(new string[] { "two", "none", "one" }, Column(list, 1));
 			Assert.Equal(new string[] { "Alpha", "Beta", "Alpha" }, Column(list, 2));
 			Assert.Equal(new string[] { "Yes", "No", "Yes" }, Column(list, 3));
+			Assert.Equal(new string[] { "", "", "none" }, Column(list, 4));
 			Assert.Equal(Color.White.ToArgb(), PaintedColor(list, joined, 0));
 			Assert.Equal(Color.Blue.ToArgb(), PaintedColor(list, joined, 1));
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
+using System.Reflection;
 using Tormevo.DataGridColumnGost;
 using Tormevo.DataGridGost;
 using Tormevo.DataGridSearchGost;
@@ -22,6 +23,7 @@ namespace Tormevo.Tests
 			Assert.Equal(false, Transferred.GetTransferred(boolColumn, "No"));
 			Assert.Equal(1, Transferred.GetTransferred(intColumn, "High"));
 			Assert.Null(Transferred.GetTransferred(new DataGridColorTextColumn(), "Yes"));
+			Assert.IsNotType<int>(Transferred.GetTransferred(new DataGridIntTextColumn(), "High"));
 		}
 
 		[Fact]
@@ -43,6 +45,8 @@ namespace Tormevo.Tests
 			Assert.Equal("A", pair.Key);
 			Assert.Equal("Alpha", pair.Value);
 			Assert.Equal("A,Alpha", converter.ConvertToString(pair));
+			Assert.Equal("Yes, paid", ((KeyValuePair)converter.ConvertFromString("A,Yes, paid")).Value);
+			Assert.Throws<ArgumentException>(() => converter.ConvertFromString("A"));
 			InstanceDescriptor descriptor = (InstanceDescriptor)converter.ConvertTo(pair, typeof(InstanceDescriptor));
 			Assert.Equal("Alpha", ((KeyValuePair)descriptor.Invoke()).Value);
 		}
@@ -53,9 +57,14 @@ namespace Tormevo.Tests
 			KeyValuePairCollectionEditor editor = new KeyValuePairCollectionEditor(typeof(KeyValuePairCollection));
 			KeyValuePair alpha = new KeyValuePair("A", "Alpha");
 			KeyValuePair beta = new KeyValuePair("B", "Beta");
-			DataListControlTests.Call(editor, "SetItems", new KeyValuePairCollection(), new object[] { alpha, beta, new KeyValuePair() });
+			object[] items = new object[] { alpha, beta, new KeyValuePair() };
+			DataListControlTests.Call(editor, "SetItems", new KeyValuePairCollection(), items);
+			DataListControlTests.Call(editor, "SetItems", new KeyValuePairCollection(), items);
 			beta.Key = "C";
 			Assert.Throws<ArgumentException>(() => beta.Key = " A");
+			Assert.Equal("C", beta.Key);
+			FieldInfo keyChanged = typeof(KeyValuePair).GetField("KeyChanged", BindingFlags.Instance | BindingFlags.NonPublic);
+			Assert.Single(((Delegate)keyChanged.GetValue(beta)).GetInvocationList());
 		}
 	}
 }

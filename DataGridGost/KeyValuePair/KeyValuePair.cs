@@ -31,8 +31,17 @@ namespace Tormevo.DataGridGost
 			}
 			set
 			{
+				string oldKey = _Key;
 				_Key = value;
-				OnKeyChanged();
+				try
+				{
+					OnKeyChanged();
+				}
+				catch
+				{
+					_Key = oldKey;
+					throw;
+				}
 			}
 		}
 

@@ -29,13 +29,14 @@ namespace Tormevo.DataGridGost
 				for(int i=0;i<value.Length;i++)
 				{
 					currentKvps[i] = value[i] as KeyValuePair;
+					currentKvps[i].KeyChanged-=new KeyValuePairKeyChanged(KeyValuePairCollectionEditor_KeyChanged);
 					currentKvps[i].KeyChanged+=new KeyValuePairKeyChanged(KeyValuePairCollectionEditor_KeyChanged);
 				}
 				return base.SetItems(editValue, value);
 			}
 			catch(Exception)
 			{
-				return null;
+				throw;
 			}
 		}
 		private void KeyValuePairCollectionEditor_KeyChanged(string keystr)

@@ -13,7 +13,10 @@ namespace Tormevo.DataGridGost {
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) {
             if (value is string) {
-                string[] s = ((string)value).Split(',');
+                string[] s = ((string)value).Split(new char[] { ',' }, 2);
+                if (s.Length < 2) {
+                    throw new ArgumentException(string.Format("\"{0}\"的格式应为：键,值", value));
+                }
                 return new KeyValuePair(s[0], s[1]);
             }
             return base.ConvertFrom(context, culture, value);
